@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class DontPlayWeak : MonoBehaviour
+{
+    public virtual void Awake() {
+        if (iPhoneSettings.generation != iPhoneGeneration.iPhone3GS)
+            return;
+        this.GetComponent<Animation>().playAutomatically = false;
+        this.GetComponent<Animation>().Stop();
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MMMMMM : MonoBehaviour
+{
+    public Transform trophy;
+
+    public virtual void Start() {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SFXControl : MonoBehaviour 
+{
+	public void Awake () 
+	{
+		GetComponent<AudioSource>().mute=GameControl.Sfx;
+	}
+}
