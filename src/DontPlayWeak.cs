@@ -7,7 +7,7 @@ public class DontPlayWeak : MonoBehaviour
     public virtual void Awake() {
         if (iPhoneSettings.generation != iPhoneGeneration.iPhone3GS)
             return;
-        this.GetComponent<Animation>().playAutomatically = false;
-        this.GetComponent<Animation>().Stop();
+        this.GetComponent<UnityEngine.Animation>().playAutomatically = false;
+        this.GetComponent<UnityEngine.Animation>().Stop();
     }
 }

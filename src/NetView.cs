@@ -7,12 +7,12 @@ public class NetView : MonoBehaviour
 	[RPC]
 	public virtual void StartGame()
 	{
-		wing.locked = false;
+		WingSingle.locked = false;
 	}
 
 	public virtual void OnGUI()
 	{
-		if (Network.isServer && wing.locked && GUI.Button(new Rect((float)200, (float)10, (float)50, (float)50), "Start"))
+		if (Network.isServer && WingSingle.locked && GUI.Button(new Rect((float)200, (float)10, (float)50, (float)50), "Start"))
 		{
 			networkView.RPC("StartGame", RPCMode.AllBuffered);
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 [System.Serializable]
 public class WingSingle : MonoBehaviour {
-    public Animation wingsuitani; 
+    public UnityEngine.Animation wingsuitani; 
     public Transform CrashMenu; 
     [System.NonSerialized]
     public static bool locked = true; 
