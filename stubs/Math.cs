@@ -80,7 +80,7 @@ namespace UnityEngine
             }
         }
 
-        static float Deg(double r) { float d = (float)(r * 180 / Math.PI) % 360; return d < 0 ? d + 360 : d + 0f; }
+        static float Deg(double r) { float d = (float)(r * 180 / Math.PI) % 360; d = d < 0 ? d + 360 : d + 0f; return d >= 359.9995f ? 0 : d; }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {

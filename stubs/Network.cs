@@ -34,7 +34,7 @@ namespace UnityEngine
         public static bool isServer => peerType == NetworkPeerType.Server;
         public static bool useNat;
         public static NetworkPlayer player => new NetworkPlayer { id = peerType == NetworkPeerType.Client ? 1 : 0 };
-        static readonly List<(NetworkPlayer owner, GameObject obj)> instantiated = new List<(NetworkPlayer, GameObject)>();
+        static List<(NetworkPlayer owner, GameObject obj)> instantiated = new List<(NetworkPlayer, GameObject)>();
         internal static int port;
 
         public static void InitializeServer(int connections, int listenPort, bool useNat)
@@ -92,7 +92,7 @@ namespace UnityEngine
     {
         public static string ipAddress;
         public static int port;
-        static readonly List<(string type, HostData host)> hosts = new List<(string, HostData)>();
+        static List<(string type, HostData host)> hosts = new List<(string, HostData)>();
         static string requested;
 
         public static void RegisterHost(string gameTypeName, string gameName, string comment)

@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
         static IEnumerable<BoxCollider> Boxes() => Engine.Live().Where(g => g.active).SelectMany(g => g.components.OfType<BoxCollider>()).ToList();
 
@@ -65,15 +65,16 @@ namespace UnityEngine
                     {
                         if (!body || !own || !other) break;
                         if (!Overlap(own, other)) { contacts.Remove((own, other)); continue; }
-                        if (!contacts.Add((own, other))) continue;
+                        bool isNew = contacts.Add((own, other));
                         if (own.isTrigger || other.isTrigger)
                         {
+                            if (!isNew) continue;
                             foreach (var p in parts.ToList()) Engine.Send(p, "OnTriggerEnter", other);
                             Engine.Send(other.gameObject, "OnTriggerEnter", own);
                             continue;
                         }
                         var collision = new Collision { relativeVelocity = body.velocity, transform = other.transform };
-                        foreach (var p in parts.ToList()) Engine.Send(p, "OnCollisionEnter", collision);
+                        if (isNew) foreach (var p in parts.ToList()) Engine.Send(p, "OnCollisionEnter", collision);
                         if (body) PushOut(body, own, other);
                     }
             }
@@ -86,6 +87,9 @@ namespace UnityEngine
             int best = Enumerable.Range(0, 6).OrderBy(i => Math.Abs(push[i])).First();
             float d = push[best] + Math.Sign(push[best]) * 0.001f;
             body.transform.position += best < 2 ? new Vector3(d, 0, 0) : best < 4 ? new Vector3(0, d, 0) : new Vector3(0, 0, d);
+            var v = body.velocity;
+            if (best < 2) v.x = 0; else if (best < 4) v.y = 0; else v.z = 0;
+            body.velocity = v;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity);
