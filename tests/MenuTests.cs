@@ -272,10 +272,12 @@ public class MenuTests
     }
 
     [Fact]
-    public void BannerIsCreatedOnceAndNeverWhenNoAdsIsOwned()
+    public void BannerIsCreatedOnceAndNoAdIsShownWhenNoAdsIsOwned()
     {
         var play = Play.Menus().Do("load MapSelect", "load LevelSelect", "load Selection", "wait 0.1");
         Assert.Single(play.Log.ToString().Split('\n'), l => l == "admob: banner created");
+        play.Do("load MainMenu", "load Game0", "wait 0.1");
+        Assert.True(play.Logged("admob: interstitial shown"));
         play = Play.Menus(SystemLanguage.English, (Scenes.Store + "noads", "1")).Do("load MapSelect", "load LevelSelect", "load Selection", "wait 0.1");
         Assert.False(play.Logged("admob: banner created"));
         play.Button(3).Do("wait 0.1");
