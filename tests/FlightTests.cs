@@ -191,6 +191,20 @@ public class FlightTests
     }
 
     [Fact]
+    public void CrashBodyGoesTwoSecondsAfterHittingAHideBox()
+    {
+        var play = Play.Flight().Do("wait 8.5");
+        var body = play.Object("body");
+        var hide = new GameObject("Hide") { tag = "hide" };
+        hide.transform.position = body.transform.position + new Vector3(0, 0, 30);
+        hide.AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
+        play.Do("wait 1");
+        Assert.NotNull(play.Object("body"));
+        play.Do("wait 1.5");
+        Assert.Null(play.Object("body"));
+    }
+
+    [Fact]
     public void WaterSplashesKillsAndTheCameraOnlyLooks()
     {
         var play = Play.JumpPoints().Do("axis Horizontal 1", "axis Horizontal 0", "key return", "wait 9");
