@@ -37,7 +37,7 @@ namespace UnityEngine
             return obj;
         }
 
-        static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
+        internal static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 
         public static void LoadLevel(string name)
         {

@@ -47,8 +47,6 @@ namespace UnityEngine
 
         static IEnumerable<BoxCollider> Boxes() => Engine.Live().Where(g => g.active).SelectMany(g => g.components.OfType<BoxCollider>()).ToList();
 
-        static IEnumerable<GameObject> Body(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Body(c.gameObject)));
-
         static bool Overlap(BoxCollider a, BoxCollider b) =>
             a.Min.x < b.Max.x && b.Min.x < a.Max.x && a.Min.y < b.Max.y && b.Min.y < a.Max.y && a.Min.z < b.Max.z && b.Min.z < a.Max.z;
 
@@ -59,7 +57,7 @@ namespace UnityEngine
                 if (!body) continue;
                 if (body.useGravity) body.velocity += new Vector3(0, -9.81f * Time.deltaTime, 0);
                 body.transform.position += body.velocity * Time.deltaTime;
-                var parts = Body(body.gameObject).ToList();
+                var parts = Engine.Tree(body.gameObject).ToList();
                 foreach (var own in parts.SelectMany(p => p.components.OfType<BoxCollider>()).ToList())
                     foreach (var other in Boxes().Where(b => !parts.Contains(b.gameObject)))
                     {
