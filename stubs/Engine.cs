@@ -58,7 +58,7 @@ namespace UnityEngine
             {
                 string level = pendingLevel;
                 pendingLevel = null;
-                foreach (var g in Live().Where(g => !g.dontDestroy && (g.transform.parent == null || !g.transform.parent.gameObject.dontDestroy))) DestroyNow(g);
+                foreach (var g in Live().Where(g => g.transform.parent == null && !g.dontDestroy)) DestroyNow(g);
                 Application.loadedLevelName = level;
                 Log("load " + level);
                 Build(level);

@@ -5,7 +5,6 @@ using Xunit;
 public class FlightTests
 {
     static float Points() => int.Parse(MyGame.read(GameController.pIDTX));
-    static string Saved(string point1) => point1 + string.Concat(Enumerable.Repeat("0#0#0#0#", 10));
 
     [Fact]
     public void JumpPointSelectMovesWithWrapLocksAndGoesBack()
@@ -26,7 +25,7 @@ public class FlightTests
     [Fact]
     public void JumpPointPathButtonsShowEachPathsTrophyAndStartSpawnsThePath()
     {
-        var play = Play.JumpPoints(0, ("PlayerData", Saved("0#3#4#6#")));
+        var play = Play.JumpPoints(0, ("PlayerData", Play.Saved("0#3#4#6#")));
         Assert.Contains(" Trophys3", play.Screen);
         play.Button(5).Do("wait 0.1");
         Assert.Contains(" Trophys2", play.Screen);

@@ -46,7 +46,7 @@ public class MenuTests
         Assert.NotNull(play.Object("pointsControl"));
         Assert.Equal(1, GameControl.LanguageNum);
 
-        string saved = "$0041#3#4#5#" + string.Concat(Enumerable.Repeat("0#0#0#0#", 10));
+        string saved = Play.Saved("$0041#3#4#5#");
         play = Play.Menus(SystemLanguage.Portuguese, ("PlayerData", saved), ("PlayerData2", saved));
         var control = play.Find<GameControl>();
         Assert.Equal("$0041", control.theMap[1].JumpPoints[0].idcode);

@@ -48,6 +48,9 @@ public sealed class Play
     /// <summary>A flight started from the jump-point screen on path 0 of point 1.</summary>
     public static Play Flight(int gameType = 0) => JumpPoints(gameType).Button(3);
 
+    /// <summary>A PlayerData record: the given first jump point, the other ten untouched.</summary>
+    public static string Saved(string point1) => point1 + string.Concat(Enumerable.Repeat("0#0#0#0#", 10));
+
     public Play Do(params string[] commands)
     {
         foreach (var c in commands) host.Run(c);

@@ -4,7 +4,6 @@ using Xunit;
 
 public class RuleTests
 {
-    static string Saved(string point1) => point1 + string.Concat(Enumerable.Repeat("0#0#0#0#", 10));
 
     [Fact]
     public void ScoresAndNamesAreStoredEncodedAndReadBackUnchanged()
@@ -36,9 +35,9 @@ public class RuleTests
     [Fact]
     public void APointUnlocksOnlyWhenEachPathOfThePreviousHasSixtyFivePercent()
     {
-        var play = Play.JumpPoints(0, ("PlayerData", Saved("0#2#3#4#"))).Button(1);
+        var play = Play.JumpPoints(0, ("PlayerData", Play.Saved("0#2#3#4#"))).Button(1);
         Assert.False(play.Find<CameraControl>().trothysOK);
-        play = Play.JumpPoints(0, ("PlayerData", Saved("0#2#3#5#"))).Button(1);
+        play = Play.JumpPoints(0, ("PlayerData", Play.Saved("0#2#3#5#"))).Button(1);
         Assert.True(play.Find<CameraControl>().trothysOK);
     }
 
@@ -46,7 +45,7 @@ public class RuleTests
     public void AWorseFlightKeepsTheSavedRingsAndScore()
     {
         string best = MyGame.write("999999");
-        var play = Play.JumpPoints(0, ("PlayerData", Saved(best + "#4#0#0#"))).Button(3).Do("key space", "wait 30");
+        var play = Play.JumpPoints(0, ("PlayerData", Play.Saved(best + "#4#0#0#"))).Button(3).Do("key space", "wait 30");
         Assert.Equal(best + "#4#", PlayerPrefs.GetString("PlayerData").Substring(0, best.Length + 3));
     }
 
@@ -54,7 +53,7 @@ public class RuleTests
     public void PointsBelowTheRecordKeepItAndShowTheNoRecordScreen()
     {
         string best = MyGame.write("999999");
-        var play = Play.JumpPoints(1, ("PlayerData", Saved(best + "#0#0#0#"))).Button(3).Do("key space", "wait 30");
+        var play = Play.JumpPoints(1, ("PlayerData", Play.Saved(best + "#0#0#0#"))).Button(3).Do("key space", "wait 30");
         Assert.Equal(best, play.Find<GameControl>().theMap[0].JumpPoints[0].idcode);
         Assert.False(play.Logged("musicWIN"));
         Assert.Contains("Texture (0, 0, 800, 480) fundo3", play.Screen);
