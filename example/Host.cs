@@ -40,7 +40,15 @@ public class Host
 
     static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
-    static string Describe(Component c) => (c is UnityEngine.Animation a ? "engine Animation " + (a.Playing ?? "stopped") : c.GetType().Name) + (((Behaviour)c).enabled ? "" : " (disabled)");
+    /// <summary>A component as `objects` shows it: scripts with their enabled state, and the state the scene pieces change.</summary>
+    static string Describe(Component c) => c switch
+    {
+        Renderer r => "Renderer " + (r.enabled ? "on" : "off") + (r.material.mainTexture ? " " + r.material.mainTexture.name : "") + " " + r.material.color
+            + string.Concat(r.material.offsets.Select(o => " " + o.Key + " " + o.Value)),
+        AudioSource s => "AudioSource " + (s.clip ? s.clip.name : "no clip") + (s.mute ? " (muted)" : ""),
+        ParticleEmitter p => "ParticleEmitter" + (p.emit ? " emitting" : ""),
+        _ => (c is UnityEngine.Animation a ? "engine Animation " + (a.Playing ?? "stopped") : c.GetType().Name) + (((Behaviour)c).enabled ? "" : " (disabled)")
+    };
 
     public void Run(string line)
     {
@@ -86,8 +94,9 @@ public class Host
                 return;
             case "objects":
                 foreach (var g in Engine.Live())
-                    Engine.Log(g.name + " [" + g.tag + "] at " + g.transform.position + " rot " + g.transform.eulerAngles + (g.active ? "" : " inactive") + ": "
-                        + string.Join(", ", g.components.Where(c => c is MonoBehaviour || c is UnityEngine.Animation).Select(Describe)));
+                    Engine.Log(g.name + " [" + g.tag + "] at " + g.transform.position + " rot " + g.transform.eulerAngles + (g.active ? "" : " inactive")
+                        + (g.transform.localScale.Equals(Vector3.one) ? "" : " scale " + g.transform.localScale) + ": "
+                        + string.Join(", ", g.components.Where(c => c is MonoBehaviour || c is UnityEngine.Animation || c is Renderer || c is AudioSource || c is ParticleEmitter).Select(Describe)));
                 return;
             default: Engine.Log("unknown command: " + w[0]); return;
         }

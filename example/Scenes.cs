@@ -66,8 +66,7 @@ public static class Scenes
                 var man = Engine.Prefab(Obj("Homem", new Vector3(2, 0, 5), "Player"));
                 Add<global::Animation>(man);
                 Add<UnityEngine.Animation>(man, a => { foreach (var s in new[] { "idle", "BackFlipP", "FrontFlip", "RollLeft" }) _ = a[s]; });
-                Add<DontPlayWeak>(man);
-                Engine.Resources["Homem"] = man;
+                        Engine.Resources["Homem"] = man;
                 var back = Obj("Fundo");
                 Add<FundoPingPong>(back);
                 Add<Renderer>(back);
@@ -156,6 +155,9 @@ public static class Scenes
         });
     }
 
+    /// <summary>The character part materials: assets, made once and kept across loads.</summary>
+    static Material[] parts;
+
     static void Selection()
     {
         var cam = Obj("SelectionCamera", new Vector3(0, 5, -10), "MainCamera");
@@ -163,7 +165,14 @@ public static class Scenes
         for (int i = 0; i < 12; i++) Box(Obj(i.ToString(), colorMenu.transform.position + new Vector3(-1.5f + i % 4, 1 - i / 4, 0), "ChooseColor", colorMenu.transform), new Vector3(0.8f, 0.8f, 0.8f));
         var buttons = Enumerable.Range(1, 3).Select(i => Obj("Color" + i, new Vector3(3, 7 - i, 0), "ColorBt")).ToArray();
         foreach (var b in buttons) Box(b, new Vector3(0.8f, 0.8f, 0.8f));
-        for (int i = 1; i <= 8; i++) Engine.Resources["SelectionModels/Model" + i] = Engine.Prefab(Obj("Model" + i, new Vector3(0, 4, 0), "Player"));
+        Box(Obj("Backdrop", new Vector3(0, 5, 5)), new Vector3(40, 30, 1));
+        parts ??= new[] { "faixas", "faixasM", "blusa", "blusaM", "visor", "Para1", "Para2", "Mochila", "MochilaM", "color1", "color2", "color3" }.Select(n => new Material { name = n }).ToArray();
+        for (int i = 1; i <= 8; i++)
+        {
+            var model = Obj("Model" + i, new Vector3(0, 4, 0), "Player");
+            for (int k = 0; k < 3; k++) Add<Renderer>(Obj("color" + (k + 1), model.transform.position, parent: model.transform), r => r.material = parts[9 + k]);
+            Engine.Resources["SelectionModels/Model" + i] = Engine.Prefab(model);
+        }
         var players = Enumerable.Range(0, 8).Select(Player).ToArray();
         Screen<Selections>(s =>
         {
@@ -171,10 +180,8 @@ public static class Scenes
             s.locked = T("locked"); s.Bts = T("Bts", 8); s.setas = T("setas", 2); s.fundo = T("fundo", 2); s.style = new GUISkin();
             s.modelsToSelect = players; s.modelsColor = new[] { 3, 2, 1, 3, 2, 1, 3, 2 };
             s.colorMenu = colorMenu; s.linha = Obj("linha", new Vector3(-200, 0, 0)); s.buttonEnabled = buttons; s.colors = new Color[12];
-            s.faixas = new Material { name = "faixas" }; s.faixasM = new Material { name = "faixasM" }; s.blusa = new Material { name = "blusa" };
-            s.blusaM = new Material { name = "blusaM" }; s.visor = new Material { name = "visor" }; s.Para1 = new Material { name = "Para1" };
-            s.Para2 = new Material { name = "Para2" }; s.Mochila = new Material { name = "Mochila" }; s.MochilaM = new Material { name = "MochilaM" };
-            s.color1 = new Material { name = "color1" }; s.color2 = new Material { name = "color2" }; s.color3 = new Material { name = "color3" };
+            s.faixas = parts[0]; s.faixasM = parts[1]; s.blusa = parts[2]; s.blusaM = parts[3]; s.visor = parts[4]; s.Para1 = parts[5];
+            s.Para2 = parts[6]; s.Mochila = parts[7]; s.MochilaM = parts[8]; s.color1 = parts[9]; s.color2 = parts[10]; s.color3 = parts[11];
             s.musicClip = A("musicClip"); s.somHover = A("somHover"); s.somClick = A("somClick");
             s.cameraObj = Add<Camera>(cam);
         });
@@ -224,6 +231,7 @@ public static class Scenes
     {
         var root = Obj("dead");
         Add<Rigidbody>(root);
+        Box(root, Vector3.one);
         var body = Obj("body", parent: root.transform);
         Add<AudioSource>(body);
         Box(body, Vector3.one);
@@ -279,12 +287,13 @@ public static class Scenes
             c.btSelection = T("btSelection"); c.btSelectionInside = T("btSelectionInside"); c.theFont = new Font { name = "theFont" };
             c.musicClip = A("musicClip"); c.somHover = A("somHover"); c.somClick = A("somClick");
         });
-        Add<SmoothFollow>(cam, s => s.enabled = false);
+        Add<SmoothFollow>(cam, s => { s.enabled = false; s.useAngle = true; });
         // The canyon: a floor, and walls 5 units to each side of every flight line for its first 180 units.
         Box(Obj("Floor", new Vector3(500, -5, 500), "terrain"), new Vector3(1200, 10, 1400));
         for (int i = 0; i < JumpPoints; i++)
             foreach (int side in new[] { -1, 1 })
                 Box(Obj("Wall", new Vector3(i * 100 + side * 5.5f, 150, 90), "terrain"), new Vector3(1, 300, 180));
+        Box(Obj("Hide", new Vector3(500, 5, 1205), "hide"), new Vector3(1200, 30, 10));
         Box(Obj("Water", new Vector3(100, 1.5f, 500), "water"), new Vector3(40, 3, 1400), true);
         var backdrop = Add<Renderer>(Obj("TrophyBack", new Vector3(0, 5, 600)), r => r.enabled = false);
         var trophy = Obj("Trophy", new Vector3(0, 5, 600), "Trophy");
@@ -299,13 +308,14 @@ public static class Scenes
         Add<Renderer>(fall);
         Add<WaterFall>(fall);
         var close = Obj("AnimationClose", new Vector3(0, 10, 200));
-        Animated(close, "spin");
+        Animated(close, "spin")["spin"].length = 3600;
         Add<AnimationClose>(close);
+        Add<DontPlayWeak>(close);
         var music = Obj("SOUNDRAM");
         Add<AudioSource>(music);
         Add<SOUNDRAM>(music, s => s.Music = A("Music", 2));
         var sfx = Obj("SFXControl", new Vector3(0, 5, 300));
-        Add<AudioSource>(sfx);
+        Add<AudioSource>(sfx, a => a.clip = A("clip"));
         Add<SFXControl>(sfx);
     }
 

@@ -18,6 +18,8 @@ namespace UnityEngine
         static List<(MonoBehaviour owner, IEnumerator routine, object wait)> coroutines = new List<(MonoBehaviour, IEnumerator, object)>();
         static List<(Object target, float at)> doomed = new List<(Object, float)>();
         static string pendingLevel;
+        /// <summary>What outside services answer at the next frame.</summary>
+        internal static Action later;
         static AsyncOperation pendingOperation;
 
         /// <summary>The host's scene names, level 0 first, and the builder that fills a named scene.</summary>
@@ -68,6 +70,9 @@ namespace UnityEngine
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.time += Time.deltaTime;
             StartFresh();
+            var answers = later;
+            later = null;
+            answers?.Invoke();
             if (Time.timeScale > 0)
             {
                 Broadcast("FixedUpdate");
@@ -95,6 +100,7 @@ namespace UnityEngine
             var batch = fresh.Where(c => c.gameObject.live && !c.destroyed).ToList();
             fresh.Clear();
             foreach (var c in batch) { c.awoken = true; if (c.gameObject.active) Call(c, "Awake"); }
+            foreach (var c in batch) if (c is AudioSource s && s.playOnAwake && s.clip && s.enabled && s.gameObject.active) s.Play();
             foreach (var c in batch) if (Enabled(c)) Call(c, "OnEnable");
             foreach (var g in objects.ToList())
                 foreach (var c in g.components.ToList())
@@ -156,8 +162,15 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (routine.MoveNext()) coroutines.Add((owner, routine, Wait(routine.Current)));
+            if (Step(owner, routine)) coroutines.Add((owner, routine, Wait(routine.Current)));
             return new Coroutine();
+        }
+
+        /// <summary>Runs a coroutine to its next yield; an exception is logged and ends that coroutine alone.</summary>
+        static bool Step(MonoBehaviour owner, IEnumerator routine)
+        {
+            try { return routine.MoveNext(); }
+            catch (Exception e) { Log("error in " + owner.GetType().Name + " coroutine: " + e); return false; }
         }
 
         static object Wait(object yielded) => yielded is WaitForSeconds w ? (object)(Time.time + w.seconds) : yielded;
@@ -170,7 +183,7 @@ namespace UnityEngine
                 if (!co.owner || !co.owner.gameObject) { coroutines.RemoveAt(i); continue; }
                 if (co.wait is float until && until > Time.time) continue;
                 if (co.wait is AsyncOperation op && !op.isDone) continue;
-                if (co.routine.MoveNext()) coroutines[i] = (co.owner, co.routine, Wait(co.routine.Current));
+                if (Step(co.owner, co.routine)) coroutines[i] = (co.owner, co.routine, Wait(co.routine.Current));
                 else coroutines.RemoveAt(i);
             }
         }

@@ -32,7 +32,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute;
+        public bool mute, playOnAwake = true;
         public float volume = 1, pitch = 1;
         float remaining;
         public bool isPlaying => remaining > 0;

@@ -35,12 +35,13 @@ namespace UnityEngine
         public static bool useNat;
         public static NetworkPlayer player => new NetworkPlayer { id = peerType == NetworkPeerType.Client ? 1 : 0 };
         static List<(NetworkPlayer owner, GameObject obj)> instantiated = new List<(NetworkPlayer, GameObject)>();
-        internal static int port;
+        internal static int port, connections;
 
         public static void InitializeServer(int connections, int listenPort, bool useNat)
         {
             peerType = NetworkPeerType.Server;
             port = listenPort;
+            Network.connections = connections;
             Engine.Log("network: server on port " + listenPort);
             Engine.SendAll("OnServerInitialized");
         }
@@ -55,8 +56,10 @@ namespace UnityEngine
             Engine.SendAll("OnConnectedToServer");
         }
 
+        /// <summary>A client leaving is also the server seeing that player leave.</summary>
         public static void Disconnect(int timeout)
         {
+            if (peerType == NetworkPeerType.Client) Engine.SendAll("OnPlayerDisconnected", player);
             peerType = NetworkPeerType.Disconnected;
             Engine.Log("network: disconnected");
         }
@@ -97,7 +100,7 @@ namespace UnityEngine
 
         public static void RegisterHost(string gameTypeName, string gameName, string comment)
         {
-            hosts.Add((gameTypeName, new HostData { gameName = gameName, comment = comment, ip = new[] { "127.0.0.1" }, port = Network.port, guid = "guid" + hosts.Count, connectedPlayers = 1, playerLimit = 2 }));
+            hosts.Add((gameTypeName, new HostData { gameName = gameName, comment = comment, ip = new[] { "127.0.0.1" }, port = Network.port, guid = "guid" + hosts.Count, connectedPlayers = 1, playerLimit = Network.connections }));
             Engine.Log("master server: registered " + gameName);
         }
 

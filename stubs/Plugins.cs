@@ -1,5 +1,5 @@
 // Stand-ins for the outside plugins the scripts call: AdMob for Android (logged, banners kept as
-// shown or hidden, no ad fetched), Google Play billing (answers unpaid: every purchase fails) and
+// shown or hidden, no ad fetched), Google Play billing (answers unpaid: every purchase fails, a frame later) and
 // EasyMobileJoystick (a small working touch joystick).
 using System;
 using UnityEngine;
@@ -37,12 +37,12 @@ public static class GoogleIAB
     public static void init(string publicKey) => Engine.Log("billing: init");
     public static void queryInventory(string[] skus) => Engine.Log("billing: inventory asked");
 
-    // Nothing can be bought here: every purchase is refused.
-    public static void purchaseProduct(string sku, string developerPayload)
+    // Nothing can be bought here: every purchase is refused, at the next frame, as the service answers later.
+    public static void purchaseProduct(string sku, string developerPayload) => Engine.later += () =>
     {
         Engine.Log("billing: purchase of " + sku + " refused");
         GoogleIABManager.Fail("billing is not available");
-    }
+    };
 }
 
 public static class GoogleIABManager

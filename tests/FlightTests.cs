@@ -158,11 +158,11 @@ public class FlightTests
     }
 
     [Fact]
-    public void FollowCameraStaysBehindAndAboveThePlayer()
+    public void FollowCameraStaysBehindAndAboveThePlayerAndTurnsAwayFromTheWalls()
     {
         var play = Play.Flight().Do("wait 1");
         Vector3 player = play.Object("Player1(Clone)").transform.position, camera = play.Object("Main Camera").transform.position;
-        Assert.Equal(0, camera.x, 1);
+        Assert.InRange(camera.x, -5, -1);
         Assert.True(camera.z < player.z - 5);
         Assert.True(camera.y > player.y);
     }
@@ -192,15 +192,14 @@ public class FlightTests
     [Fact]
     public void CrashBodyGoesTwoSecondsAfterHittingAHideBox()
     {
-        var play = Play.Flight().Do("wait 8.5");
-        var body = play.Object("body");
-        var hide = new GameObject("Hide") { tag = "hide" };
-        hide.transform.position = body.transform.position + new Vector3(0, 0, 30);
-        hide.AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
+        var play = Play.Flight().Do("wait 16");
+        Assert.True(play.Object("body").transform.position.z > play.Object("Hide").transform.position.z - 6);
         play.Do("wait 1");
         Assert.NotNull(play.Object("body"));
         play.Do("wait 1.5");
         Assert.Null(play.Object("body"));
+        play.Do("wait 2");
+        Assert.True(Camera.main.transform.position.y > 0);
     }
 
     [Fact]
@@ -215,6 +214,8 @@ public class FlightTests
         Assert.True(play.Find<ParticleEmitter>().emit);
         play.Do("wait 2");
         Assert.False(play.Find<ParticleEmitter>().emit);
+        play.Do("add WaterDead");
+        Assert.True(play.Logged("error in WaterDead coroutine"));
     }
 
     [Fact]

@@ -27,7 +27,7 @@ public class MenuTests
     [Fact]
     public void PlayerNameKeepsLettersAndDigitsAndFillsTheFieldNextTime()
     {
-        var play = new Play("Name").Do("click 360 250", "type Ana-Maria 2", "click 360 290", "wait 0.1");
+        var play = new Play("Name").Do("click 360 250", "type Ana-Maria^ 2", "click 360 290", "wait 0.1");
         Assert.True(play.Logged("prefs: PlayerName = AnaMaria2"));
         Assert.Equal("AnaMaria2", GameControl.userName);
         Assert.True(play.Logged("load MainMenu"));
@@ -81,6 +81,7 @@ public class MenuTests
     public void MainMenuReplacesOtherMusicRemovesTheBannerAndPlaysTheHoverSound()
     {
         var play = Play.Menus();
+        Assert.True(play.Logged("sound: pointsControl plays intro"));
         Assert.False(play.Logged("plays musicClip"));
         play.Do("load MapSelect", "wait 0.1");
         Assert.True(AdMobAndroid.BannerShown);
@@ -209,6 +210,10 @@ public class MenuTests
         Assert.Equal(selection.colors[5], selection.color2.color);
         Assert.NotEqual(selection.colors[5], selection.blusa.color);
         Assert.Equal(-200, selection.colorMenu.transform.position.x);
+        play.Do("load LevelSelect", "load Selection", "wait 0.1");
+        Assert.Equal(selection.colors[5], play.Object("color2").GetComponent<Renderer>().material.color);
+        play.Do("click 525 240", "click 100 100");
+        Assert.Equal(-200, play.Find<Selections>().colorMenu.transform.position.x);
     }
 
     [Fact]
@@ -217,6 +222,8 @@ public class MenuTests
         var play = Play.Menus().Do("load specials", "wait 0.1").Button(0).Do("wait 0.1");
         Assert.Equal("characters", play.Level);
         play.Button(0);
+        Assert.False(play.Logged("refused"));
+        play.Do("wait 0.02");
         Assert.True(play.Logged("billing: purchase of " + Scenes.Store + "cannedman refused"));
         Assert.False(PlayerPrefs.HasKey(Scenes.Store + "cannedman"));
         play.Button(4).Do("wait 0.1");

@@ -34,9 +34,9 @@ public class NetworkTests
     [Fact]
     public void LeavingPlayersObjectsAreRemoved()
     {
-        var play = new Play("LocalMultiplayer").Do("click 720 20");
-        play.Find<Spawn>().OnPlayerDisconnected(Network.player);
-        play.Do("wait 0.1");
+        var play = new Play("LocalMultiplayer").Do("click 275 35", "click 400 35", "type 127.0.0.1", "click 560 20");
+        Assert.Equal(new Vector3(10, 0, 0), GameObject.FindGameObjectWithTag("Player").transform.position);
+        play.Do("click 50 10", "wait 0.1");
         Assert.Null(GameObject.FindGameObjectWithTag("Player"));
     }
 

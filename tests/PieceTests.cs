@@ -20,13 +20,13 @@ public class PieceTests
     }
 
     [Fact]
-    public void DontPlayWeakStopsTheMenuAnimationOnAnIPhone3GS()
+    public void DontPlayWeakStopsTheAnimationOnAnIPhone3GS()
     {
-        var play = Play.Menus();
-        Assert.True(Engine(play.Object("Homem(Clone)")).playAutomatically);
+        var play = Play.JumpPoints();
+        Assert.Equal("spin", Engine(play.Object("AnimationClose")).Playing);
         iPhoneSettings.generation = iPhoneGeneration.iPhone3GS;
-        play.Do("load MainMenu", "wait 0.1");
-        Assert.False(Engine(play.Object("Homem(Clone)")).playAutomatically);
+        play.Do("load Game0", "wait 0.1");
+        Assert.Null(Engine(play.Object("AnimationClose")).Playing);
     }
 
     [Fact]
@@ -66,7 +66,7 @@ public class PieceTests
     public void SoundEffectsOffMutesTheSfxSource()
     {
         var play = Play.Menus().Do("load options", "wait 0.1").Button(3).Do("load Game0", "wait 0.1");
-        Assert.True(play.Object("SFXControl").GetComponent<AudioSource>().mute);
+        Assert.True(play.Logged("sound: SFXControl plays clip (muted)"));
     }
 
     [Fact]
