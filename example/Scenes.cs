@@ -65,7 +65,7 @@ public static class Scenes
                 Screen<MainSCamera>(m => { m.fundo = T("fundo"); m.Menu = T("Menu", 16); m.musicClip = A("musicClip"); m.somHover = A("somHover"); m.somClick = A("somClick"); });
                 var man = Engine.Prefab(Obj("Homem", new Vector3(2, 0, 5), "Player"));
                 Add<global::Animation>(man);
-                Add<UnityEngine.Animation>(man, a => { foreach (var s in new[] { "idle", "BackFlipP", "FrontFlip", "RollLeft" }) _ = a[s]; });
+                Animated(man, "idle", "BackFlipP", "FrontFlip", "RollLeft");
                         Engine.Resources["Homem"] = man;
                 var back = Obj("Fundo");
                 Add<FundoPingPong>(back);
