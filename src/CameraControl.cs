@@ -194,7 +194,7 @@ public class CameraControl : MonoBehaviour {
 			trothysOK = CalcValoresLast();
 		}
 		// A successful StartGame disables this component, which stops further polling.
-		if(Input.GetButton ("Fire3") || Input.GetKeyDown("return")){
+		if(trothysOK && (Input.GetButton ("Fire3") || Input.GetKeyDown("return"))){
 			StartGame(gameControl.GameType);
 		}
 		if(Input.GetButton("Fire1") || Input.GetKeyDown("escape")){
@@ -376,6 +376,7 @@ public class CameraControl : MonoBehaviour {
 	/// SmoothFollow takes over the camera and this component is disabled.
 	/// </summary>
 	public void StartGame(int a){
+		gameControl.currentRP = PathSelected;
 		if (a == 1)
 		{
 			Instantiate(PlayerChosen,allPt[next].position,allPt[next].rotation);

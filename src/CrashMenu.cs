@@ -21,6 +21,8 @@ public class CrashMenu : MonoBehaviour
     }
 
     public virtual void Update() {
+        if (this.isLoad)
+            return;
         if (Input.GetAxis("Vertical") > 0.2f && this.btDelay < Time.time && (this.OP >= 0 && this.OP <= 5)) {
             if (this.OP == 2)
                 this.OP = 5;

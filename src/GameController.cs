@@ -17,6 +17,7 @@ public class GameController : MonoBehaviour
     public int Num1;
     public Transform[] PrefTricks;
     public Rect rect1;
+    private string trickText;
 
     public virtual void Start() {
         GameController.pIDTX = "0";
@@ -40,7 +41,8 @@ public class GameController : MonoBehaviour
             multiText = multiText + " X ";
         if (GameController.multi >= 2)
             multiText = multiText + GameController.multi.ToString();
-        string trickText = this.trickOK(GameController.multi);
+        if (this.multiOld != GameController.multi)
+            this.trickText = this.trickOK(GameController.multi);
         GUI.skin = this.HUDSKin;
         GUI.skin.label.alignment = TextAnchor.UpperLeft;
         GUI.skin.label.fontSize = (int) Mathf.Round(Screen.height / 22.65217f);

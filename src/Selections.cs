@@ -262,6 +262,7 @@ public class Selections : MonoBehaviour
                 ChangeRender(MSelect);
 				colorSet = modelsColor[MSelect];
 				MaterialSel=1;
+				HowManyColors();
 			}
 			audio.PlayOneShot(somHover);
 			buffer = Time.time + 0.5f;
@@ -278,6 +279,7 @@ public class Selections : MonoBehaviour
                 ChangeRender(MSelect);
 				colorSet = modelsColor[MSelect];
 				MaterialSel=1;
+				HowManyColors();
 			}
 			audio.PlayOneShot(somHover);
 			buffer = Time.time + 0.5f;

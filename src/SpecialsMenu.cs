@@ -79,9 +79,9 @@ public class SpecialsMenu : MonoBehaviour
 			isPackage = true;
         }
         if(!twoPerPage)
-            pag = Mathf.RoundToInt(Bts2.Length/7);
+            pag = Mathf.RoundToInt((Bts2.Length - 1) / 6);
         if(twoPerPage)
-            pag = Mathf.RoundToInt(Bts2.Length/5);
+            pag = Mathf.RoundToInt((Bts2.Length - 1) / 4);
         pagNum = 0;
 
         if (Application.loadedLevelName != "characters")

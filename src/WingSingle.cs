@@ -498,7 +498,7 @@ if(arcanjo && wingsuitani["parachute"].time > 0.7f ){
            ForwardSpeed = 1.5f;
            return;
             }
-              if(isDead == false && tibum == false)crash();
+              if(isDead == false && tibum == false && pouso == false)crash();
      }
      void crash (){
 GameController.pIDTX = "0";

@@ -18,6 +18,8 @@ public class FlightTests
         Assert.Equal(1, CameraControl.next);
         Assert.False(play.Find<CameraControl>().trothysOK);
         Assert.Contains(" locked1", play.Screen);
+        play.Do("key return", "wait 0.1");
+        Assert.Null(play.Object("Player1(Clone)"));
         play.Do("key escape", "wait 0.1");
         Assert.Equal("Selection", play.Level);
     }
@@ -108,6 +110,9 @@ public class FlightTests
         Assert.Equal("Pouso", player.transform.GetChild(0).GetComponent<UnityEngine.Animation>().Playing ?? "Pouso");
         Assert.True(play.Logged("instantiate CrashMenu(Clone)"));
         Assert.False(play.Logged("instantiate dead(Clone)"));
+        play.Object("Wall").transform.position = player.transform.position;
+        play.Do("wait 0.1");
+        Assert.False(play.Logged("instantiate dead(Clone)"));
         play.Do("key return", "wait 0.1");
         Assert.Equal("Game", play.Level);
     }
@@ -155,6 +160,10 @@ public class FlightTests
         Assert.Null(hud.trickOK(5));
         Assert.Equal("wtf!!!", hud.trickOK(30));
         Assert.Null(hud.trickOK(7));
+        play = Play.Flight().Do("axis Vertical 1");
+        while (GameController.multi < 5) play.Do("wait 0.02");
+        play.Do("wait 0.1");
+        Assert.Contains("\"nice\"", play.Screen);
     }
 
     [Fact]
@@ -205,7 +214,7 @@ public class FlightTests
     [Fact]
     public void WaterSplashesKillsAndTheCameraOnlyLooks()
     {
-        var play = Play.JumpPoints().Do("axis Horizontal 1", "axis Horizontal 0", "key return", "wait 9");
+        var play = Play.JumpPoints(0, ("PlayerData", Play.Saved("0#3#4#6#"))).Do("axis Horizontal 1", "axis Horizontal 0", "key return", "wait 9");
         Assert.True(play.Logged("instantiate Splash(Clone)"));
         Assert.True(play.Logged("sound: Splash(Clone) plays az"));
         Assert.Equal(2, play.Log.ToString().Split('\n').Count(l => l == "instantiate Splash(Clone)"));
@@ -253,6 +262,8 @@ public class FlightTests
         Assert.Equal("Game0", play.Level);
         Assert.Equal(6, play.Object("RingPath(Clone)").transform.children.Count);
         Assert.False(play.Find<CameraControl>().enabled);
+        play = Play.JumpPoints().Button(6).Button(1).Button(0).Button(3).Do("wait 1", "key escape", "wait 0.1").Button(0).Do("wait 0.2");
+        Assert.Equal(4, play.Object("RingPath(Clone)").transform.children.Count);
         foreach (var (button, level) in new[] { (1, "Game0"), (2, "Selection"), (3, "MainMenu") })
         {
             play = Play.Flight().Do("key escape", "wait 0.1").Button(button).Do("wait 0.2");
