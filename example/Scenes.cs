@@ -66,7 +66,7 @@ public static class Scenes
                 var man = Engine.Prefab(Obj("Homem", new Vector3(2, 0, 5), "Player"));
                 Add<global::Animation>(man);
                 Animated(man, "idle", "BackFlipP", "FrontFlip", "RollLeft");
-                        Engine.Resources["Homem"] = man;
+                Engine.Resources["Homem"] = man;
                 var back = Obj("Fundo");
                 Add<FundoPingPong>(back);
                 Add<Renderer>(back);
@@ -329,7 +329,7 @@ public static class Scenes
         Box(tree, new Vector3(1, 4, 1));
         Add<PlaceThings>(cam, p => p.arvores = new[] { Engine.Prefab(tree.transform) });
         var rings = Obj("RingSet");
-        Box(Obj("Ring", new Vector3(0, 0, 0), parent: rings.transform), new Vector3(6, 6, 6), true).gameObject.AddComponent<Ring>();
+        Add<Ring>(Box(Obj("Ring", new Vector3(0, 0, 0), parent: rings.transform), new Vector3(6, 6, 6), true).gameObject);
         Add<PlaceRings>(cam, p => { p.rings = Engine.Prefab(rings.transform); p.pivot = Obj("pivot", new Vector3(0, 10, 20)).transform; });
         Box(Obj("Terrain", new Vector3(0, -5, 0), "terrain"), new Vector3(200, 10, 200));
         Box(Obj("WallLeft", new Vector3(45.5f, 5, 50), "terrain"), new Vector3(1, 10, 10));

@@ -161,7 +161,7 @@ public class FlightTests
         Assert.Equal("wtf!!!", hud.trickOK(30));
         Assert.Null(hud.trickOK(7));
         play = Play.Flight().Do("axis Vertical 1");
-        while (GameController.multi < 5) play.Do("wait 0.02");
+        for (int i = 0; i < 500 && GameController.multi < 5; i++) play.Do("wait 0.02");
         play.Do("wait 0.1");
         Assert.Contains("\"nice\"", play.Screen);
     }
