@@ -48,11 +48,11 @@ public class MainSCamera : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width / 1.31f, (float)Screen.height), fundo);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width / 1.31f, Screen.height), fundo);
 		GUI.skin.button.normal.background = Menu[0 + 6 * GameControl.LanguageNum];
 		GUI.skin.button.hover.background = Menu[1 + 6 * GameControl.LanguageNum];
 		GUI.skin.button.active.background = Menu[1 + 6 * GameControl.LanguageNum];
-		if (GUI.Button(new Rect((float)Screen.width / 11.05f, (float)Screen.width / 5.14f, (float)Screen.width / 3.27f, (float)Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
+		if (GUI.Button(new Rect(Screen.width / 11.05f, Screen.width / 5.14f, Screen.width / 3.27f, Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
 		{
 			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("Player"));
 			audio.PlayOneShot(somClick);
@@ -62,7 +62,7 @@ public class MainSCamera : MonoBehaviour
 		GUI.skin.button.normal.background = Menu[2 + 6 * GameControl.LanguageNum];
 		GUI.skin.button.hover.background = Menu[3 + 6 * GameControl.LanguageNum];
 		GUI.skin.button.active.background = Menu[3 + 6 * GameControl.LanguageNum];
-		if (GUI.Button(new Rect((float)Screen.width / 11.05f, (float)Screen.width / 3.1f, (float)Screen.width / 3.27f, (float)Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
+		if (GUI.Button(new Rect(Screen.width / 11.05f, Screen.width / 3.1f, Screen.width / 3.27f, Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
 		{
 			audio.PlayOneShot(somClick);
 			Application.LoadLevel("options");
@@ -70,7 +70,7 @@ public class MainSCamera : MonoBehaviour
 		GUI.skin.button.normal.background = Menu[4 + 6 * GameControl.LanguageNum];
 		GUI.skin.button.hover.background = Menu[5 + 6 * GameControl.LanguageNum];
 		GUI.skin.button.active.background = Menu[5 + 6 * GameControl.LanguageNum];
-		if (GUI.Button(new Rect((float)Screen.width / 11.05f, (float)Screen.width / 2.22f, (float)Screen.width / 3.27f, (float)Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
+		if (GUI.Button(new Rect(Screen.width / 11.05f, Screen.width / 2.22f, Screen.width / 3.27f, Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
 		{
 			audio.PlayOneShot(somClick);
 			Application.LoadLevel("credits");
@@ -78,7 +78,7 @@ public class MainSCamera : MonoBehaviour
 		GUI.skin.button.normal.background = Menu[12 + 2 * GameControl.LanguageNum];
 		GUI.skin.button.hover.background = Menu[13 + 2 * GameControl.LanguageNum];
 		GUI.skin.button.active.background = Menu[13 + 2 * GameControl.LanguageNum];
-		if (GUI.Button(new Rect((float)Screen.width / 1.45f, (float)Screen.width / 40.3f, (float)Screen.width / 3.27f, (float)Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
+		if (GUI.Button(new Rect(Screen.width / 1.45f, Screen.width / 40.3f, Screen.width / 3.27f, Screen.height / 6.36f), new GUIContent(string.Empty, "1")))
 		{
 			audio.PlayOneShot(somClick);
 			Application.LoadLevel("specials");

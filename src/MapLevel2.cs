@@ -27,14 +27,14 @@ public class MapLevel2 : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (GUI.Button(new Rect((float)Screen.width / 3.16f, (float)Screen.height / 5.7f, (float)Screen.width / 2.76f, (float)Screen.height / 5.1f), new GUIContent(string.Empty, "2"), GUIStyle.none))
+		if (GUI.Button(new Rect(Screen.width / 3.16f, Screen.height / 5.7f, Screen.width / 2.76f, Screen.height / 5.1f), new GUIContent(string.Empty, "2"), GUIStyle.none))
 		{
 			audio.PlayOneShot(somHover);
 			GameControl.currentMap = 0;
 			LoadingSC.loadLevel = "LevelSelect";
 			Application.LoadLevel("LoadingSC");
 		}
-		if (GUI.Button(new Rect((float)Screen.width / 3.16f, (float)Screen.height / 2.01f, (float)Screen.width / 2.76f, (float)Screen.height / 5.1f), new GUIContent(string.Empty, "2"), GUIStyle.none))
+		if (GUI.Button(new Rect(Screen.width / 3.16f, Screen.height / 2.01f, Screen.width / 2.76f, Screen.height / 5.1f), new GUIContent(string.Empty, "2"), GUIStyle.none))
 		{
 			audio.PlayOneShot(somHover);
 			if (PlayerPrefs.HasKey("br.com.quavabex.dareup.dareupmap1"))
@@ -49,15 +49,15 @@ public class MapLevel2 : MonoBehaviour
 				Application.LoadLevel("LoadingSC");
 			}
 		}
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), fundo[GameControl.LanguageNum]);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), fundo[GameControl.LanguageNum]);
 		if (!PlayerPrefs.HasKey("br.com.quavabex.dareup.dareupmap1"))
 		{
-			GUI.DrawTexture(new Rect((float)Screen.width / 3.18f, (float)Screen.height / 2.19f, (float)Screen.width / 2.7f, (float)Screen.height / 3.79f), Bts2[GameControl.LanguageNum + 2]);
+			GUI.DrawTexture(new Rect(Screen.width / 3.18f, Screen.height / 2.19f, Screen.width / 2.7f, Screen.height / 3.79f), Bts2[GameControl.LanguageNum + 2]);
 		}
-		GUI.skin.button.normal.background = Bts2[(0)];
+		GUI.skin.button.normal.background = Bts2[0];
 		GUI.skin.button.hover.background = Bts2[1];
-		GUI.skin.button.active.background = Bts2[(0)];
-		if (GUI.Button(new Rect((float)(Screen.width / 70), (float)(Screen.height / 45), (float)Screen.width / 6.49f, (float)Screen.height / 5.35f), new GUIContent(string.Empty, "2")))
+		GUI.skin.button.active.background = Bts2[0];
+		if (GUI.Button(new Rect(Screen.width / 70, Screen.height / 45, Screen.width / 6.49f, Screen.height / 5.35f), new GUIContent(string.Empty, "2")))
 		{
 			audio.PlayOneShot(somHover);
 			LoadingSC.loadLevel = "MainMenu";

@@ -26,10 +26,10 @@ public class Name : MonoBehaviour
 	{
 		GUI.skin = skin;
 		GUI.DrawTexture(new Rect(Screen.width / 2 - 206.5f, 50f, 413f, 112f), logo);
-		GUI.Label(new Rect((float)(Screen.width / 2 - 75), (float)200, 170f, 40f), "Coloque seu nome:");
-		stringToEdit = GUI.TextField(new Rect((float)(Screen.width / 2 - 50), (float)240, 100f, 20f), stringToEdit, 25);
+		GUI.Label(new Rect(Screen.width / 2 - 75, 200, 170f, 40f), "Coloque seu nome:");
+		stringToEdit = GUI.TextField(new Rect(Screen.width / 2 - 50, 240, 100f, 20f), stringToEdit, 25);
 		stringToEdit = Regex.Replace(stringToEdit, "[^a-zA-Z0-9]", string.Empty);
-		if (GUI.Button(new Rect((float)(Screen.width / 2 - 50), (float)280, 100f, 40f), "Continuar"))
+		if (GUI.Button(new Rect(Screen.width / 2 - 50, 280, 100f, 40f), "Continuar"))
 		{
 			if (stringToEdit == string.Empty)
 			{

@@ -36,26 +36,26 @@ public class NetPlay : MonoBehaviour
 	{
 		if (Network.peerType == NetworkPeerType.Disconnected)
 		{
-			if (GUI.Button(new Rect((float)200, (float)10, (float)50, (float)50), "1"))
+			if (GUI.Button(new Rect(200, 10, 50, 50), "1"))
 			{
 				Player = 0;
 			}
-			if (GUI.Button(new Rect((float)250, (float)10, (float)50, (float)50), "2"))
+			if (GUI.Button(new Rect(250, 10, 50, 50), "2"))
 			{
 				Player = 1;
 			}
-			if (GUI.Button(new Rect((float)300, (float)10, (float)50, (float)50), "3"))
+			if (GUI.Button(new Rect(300, 10, 50, 50), "3"))
 			{
 				Player = 2;
 			}
 			if (Local)
 			{
-				playerName = GUI.TextField(new Rect((float)360, (float)25, (float)150, (float)25), playerName, 20);
-				if (GUI.Button(new Rect((float)550, (float)10, (float)50, (float)50), "CONN"))
+				playerName = GUI.TextField(new Rect(360, 25, 150, 25), playerName, 20);
+				if (GUI.Button(new Rect(550, 10, 50, 50), "CONN"))
 				{
 					Network.Connect(playerName, 2300);
 				}
-				if (GUI.Button(new Rect((float)700, (float)10, (float)100, (float)50), "Local Server"))
+				if (GUI.Button(new Rect(700, 10, 100, 50), "Local Server"))
 				{
 					Network.InitializeServer(2, 2300, false);
 				}
@@ -69,7 +69,7 @@ public class NetPlay : MonoBehaviour
 					GUILayout.BeginHorizontal();
 					string hostInfo = host.gameName + " " + host.connectedPlayers + " / " + host.playerLimit;
 					GUILayout.Label(hostInfo);
-					GUILayout.Space((float)5);
+					GUILayout.Space(5);
 					string addresses = "[";
 					string[] ips = host.ip;
 					for (int ipIndex = 0; ipIndex < ips.Length; ipIndex++)
@@ -78,9 +78,9 @@ public class NetPlay : MonoBehaviour
 					}
 					addresses = addresses + "]";
 					GUILayout.Label(addresses);
-					GUILayout.Space((float)5);
+					GUILayout.Space(5);
 					GUILayout.Label(host.comment);
-					GUILayout.Space((float)5);
+					GUILayout.Space(5);
 					GUILayout.FlexibleSpace();
 					if (GUILayout.Button("Connect"))
 					{
@@ -90,7 +90,7 @@ public class NetPlay : MonoBehaviour
 					}
 					GUILayout.EndHorizontal();
 				}
-				if (GUI.Button(new Rect((float)10, (float)50, (float)100, (float)30), "Start Server"))
+				if (GUI.Button(new Rect(10, 50, 100, 30), "Start Server"))
 				{
 					Network.InitializeServer(2, 23466, true);
 					MasterServer.RegisterHost("Stunt", "Stunt Game", "For all");
@@ -104,7 +104,7 @@ public class NetPlay : MonoBehaviour
 		}
 		else
 		{
-			if (GUI.Button(new Rect((float)10, (float)0, (float)100, (float)50), "Disconnect"))
+			if (GUI.Button(new Rect(10, 0, 100, 50), "Disconnect"))
 			{
 				Network.Disconnect(200);
 			}

@@ -12,7 +12,7 @@ public class NetView : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (Network.isServer && WingSingle.locked && GUI.Button(new Rect((float)200, (float)10, (float)50, (float)50), "Start"))
+		if (Network.isServer && WingSingle.locked && GUI.Button(new Rect(200, 10, 50, 50), "Start"))
 		{
 			networkView.RPC("StartGame", RPCMode.AllBuffered);
 		}

@@ -76,7 +76,7 @@ public class Selections : MonoBehaviour
             Music.Play();
         }
 
-        ModelsNum = modelsToSelect.Length - 1; ;
+        ModelsNum = modelsToSelect.Length - 1;
         MSelect = 0;
         MaterialSel = 1;
         colorSet = modelsColor[MSelect];
@@ -226,7 +226,7 @@ public class Selections : MonoBehaviour
 				{
 					colorMenu.transform.position= new Vector3(-1.86f,4.86f,-1.8f);
 					linha.transform.position= theHit.transform.position;
-                    MaterialSel = (int)theHit.transform.name[5] - 48;
+                    MaterialSel = theHit.transform.name[5] - 48;
                     audio.PlayOneShot(somClick);
                 }
 

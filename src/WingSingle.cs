@@ -88,7 +88,7 @@ public class WingSingle : MonoBehaviour {
         mutiplier = 0; 		        
         showTrophy = 0;
 
-     Music = (AudioSource) GameObject.FindGameObjectWithTag("pointsControl").audio;
+     Music = GameObject.FindGameObjectWithTag("pointsControl").audio;
      quantoFalta = 0;
      isBest = false;
 
