@@ -37,8 +37,7 @@ public class Crash : MonoBehaviour
     }
 
     public IEnumerator Menus() {
-        GameObject removeObject = null;
-        removeObject = GameObject.FindGameObjectWithTag("ScreenHUD");
+        GameObject removeObject = GameObject.FindGameObjectWithTag("ScreenHUD");
         yield return new WaitForSeconds(0.5f);
         UnityEngine.Object.Destroy(removeObject);
         yield return new WaitForSeconds(3f);

@@ -81,7 +81,6 @@ public class CrashMenu : MonoBehaviour
             return;
         int menuTop = Screen.height / 2 - 96;
         Rect theGUIRect = new Rect(106f, menuTop, 218f, 192f);
-        Rect rect = new Rect(106f, menuTop, 218f, 192f);
         GUI.BeginGroup(theGUIRect);
         GUI.DrawTexture(new Rect(219 * -this.OP, 0.0f, 1314f, 192f), this.Menu[GameControl.LanguageNum]);
         GUI.EndGroup();
@@ -89,9 +88,9 @@ public class CrashMenu : MonoBehaviour
             this.GetComponent<AudioSource>().PlayOneShot(this.somHover);
             this.OP2 = this.OP;
         }
-        if (!rect.Contains(Input.mousePosition))
+        if (!theGUIRect.Contains(Input.mousePosition))
             return;
-        Vector2 mouseOffset = (Vector2) Input.mousePosition - new Vector2(rect.x, rect.y);
+        Vector2 mouseOffset = (Vector2) Input.mousePosition - new Vector2(theGUIRect.x, theGUIRect.y);
         if (mouseOffset.y < 33f && mouseOffset.y > 0f)
             this.OP = 5;
         if (mouseOffset.y < 72f && mouseOffset.y > 33f)

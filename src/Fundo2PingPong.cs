@@ -15,15 +15,13 @@ public class Fundo2PingPong : MonoBehaviour
 
     public virtual void LateUpdate() {
         if (this.transform.position.y > this.num) {
-            float newY = 3754.91f;
             Vector3 position = this.transform.position;
-            position.y = newY;
+            position.y = 3754.91f;
             this.transform.position = position;
         }
         else {
-            float newY = this.transform.position.y + Time.deltaTime * 8f;
             Vector3 position = this.transform.position;
-            position.y = newY;
+            position.y += Time.deltaTime * 8f;
             this.transform.position = position;
         }
     }

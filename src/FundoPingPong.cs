@@ -8,9 +8,8 @@ public class FundoPingPong : MonoBehaviour
     }
 
     public virtual void LateUpdate() {
-        float num = Mathf.PingPong(Time.time / 8f, 0.7f);
         Vector3 position = this.transform.position;
-        position.x = num;
+        position.x = Mathf.PingPong(Time.time / 8f, 0.7f);
         this.transform.position = position;
     }
 }

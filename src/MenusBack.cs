@@ -154,8 +154,7 @@ public class MenusBack : MonoBehaviour
 	public virtual int BooltoInt(bool value)
 	{
 		int result;
-		bool isTrue = true;
-		if (value == isTrue)
+		if (value)
 		{
 			result = 1;
 		}

@@ -290,8 +290,7 @@ public class Selections : MonoBehaviour
     {
         GameObject playTemp = GameObject.FindGameObjectWithTag("Player");
         Destroy(playTemp);
-        GameObject temp = null;
-        temp = Instantiate(Resources.Load("SelectionModels/Model" + (e + 1).ToString())) as GameObject;
+        GameObject temp = Instantiate(Resources.Load("SelectionModels/Model" + (e + 1).ToString())) as GameObject;
         temp.transform.parent = transform.parent;
     }
     public virtual void HowManyColors()

@@ -102,27 +102,21 @@ public class SpecialsMenu : MonoBehaviour
 
                 if (compras.Length > 0 && PlayerPrefs.HasKey( compras[0 + 3 * pagNum]) || isPackage)
                 {
-                    float alpha = 0.3f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
                 else
                 {
-                    float alpha = 1f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 1f;
                     GUI.color = tempColor;
                 }
 
                 if (validBT && compras[0 + 3 * pagNum] == "br.com.quavabex.dareup.dareuppackage01" && !MapMenu)
                 {
-                    float alpha = 0.3f;
-                    
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
 
@@ -146,27 +140,21 @@ public class SpecialsMenu : MonoBehaviour
                 GUI.skin.button.active.background = Bts2[2 + GameControl.LanguageNum + pagNum * 6];
                 if (compras.Length > 0 && PlayerPrefs.HasKey( compras[1 + 3 * pagNum]) || isPackage)
                 {
-                    float alpha = 0.3f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
                 else
                 {
-                    float alpha = 1f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 1f;
                     GUI.color = tempColor;
                 }
 
                 if (validBT && compras[1 + 3 * pagNum] == "br.com.quavabex.dareup.dareuppackage01" && !MapMenu)
                 {
-                    float alpha = 0.3f;
-                    
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
 
@@ -190,27 +178,21 @@ public class SpecialsMenu : MonoBehaviour
                 GUI.skin.button.active.background = Bts2[4 + GameControl.LanguageNum + pagNum * 6];
                 if (compras.Length > 0 && PlayerPrefs.HasKey( compras[2 + 3 * pagNum]) || isPackage)
                 {
-                    float alpha = 0.3f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
                 else
                 {
-                    float alpha = 1f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 1f;
                     GUI.color = tempColor;
                 }
 
                 if (validBT && compras[2 + 3 * pagNum] == "br.com.quavabex.dareup.dareuppackage01" && !MapMenu)
                 {
-                    float alpha = 0.3f;
-                    
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
 
@@ -236,27 +218,21 @@ public class SpecialsMenu : MonoBehaviour
                 GUI.skin.button.active.background = Bts2[0 + GameControl.LanguageNum + pagNum * 4];
                 if (compras.Length > 0 && PlayerPrefs.HasKey(compras[0 + 2 * pagNum]))
                 {
-                    float alpha = 0.3f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
                 else
                 {
-                    float alpha = 1f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 1f;
                     GUI.color = tempColor;
                 }
 
                 if (validBT && compras[0 + 2 * pagNum] == "br.com.quavabex.dareup.dareuppackage01" && !MapMenu)
                 {
-                    float alpha = 0.3f;
-                    
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
 
@@ -280,27 +256,21 @@ public class SpecialsMenu : MonoBehaviour
                 GUI.skin.button.active.background = Bts2[2 + GameControl.LanguageNum + pagNum * 4];
                 if (compras.Length > 0 && PlayerPrefs.HasKey(compras[1 + 2 * pagNum]))
                 {
-                    float alpha = 0.3f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
                 else
                 {
-                    float alpha = 1f;
-
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 1f;
                     GUI.color = tempColor;
                 }
 
                 if (validBT && compras[1 + 2 * pagNum] == "br.com.quavabex.dareup.dareuppackage01" && !MapMenu)
                 {
-                    float alpha = 0.3f;
-                    
                     Color tempColor = GUI.color;
-                    tempColor.a = alpha;
+                    tempColor.a = 0.3f;
                     GUI.color = tempColor;
                 }
 
@@ -318,10 +288,8 @@ public class SpecialsMenu : MonoBehaviour
             }
         }
 
-        float alpha2 = 1f;
-
         Color tempColor2 = GUI.color;
-        tempColor2.a = alpha2;
+        tempColor2.a = 1f;
         GUI.color = tempColor2;
 
         if (pagNum == 0)

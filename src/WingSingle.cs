@@ -141,8 +141,7 @@ void FixedUpdate() {
 		}
 	
 	
-     string stringowana = MyGame.read(GameController.pIDTX);
-     int hsc = int.Parse(stringowana);
+     int hsc = int.Parse(MyGame.read(GameController.pIDTX));
 
      RaycastHit hit;
      Vector3 distances = Vector3.zero;
@@ -225,12 +224,10 @@ if(!NewCharacter && wingsuitani["Pouso"].time > 1){
           }
 
 
-         float tmp1;
-         tmp1 = distances.magnitude/20;
+         float tmp1 = distances.magnitude/20;
 
           float tmp2 = tmp1/2;
-          float tmp3;     
-          tmp3 = Mathf.Abs(transform.forward.y *2);
+          float tmp3 = Mathf.Abs(transform.forward.y *2);
 
           if(tmp1 > 6)tmp1 = 6;
 
@@ -477,8 +474,7 @@ if(arcanjo && wingsuitani["parachute"].time > 0.7f ){
      void OnTriggerEnter (Collider other) {
               if(other.tag == "water" && tibum == false){
 
-        GameObject deleta;
-        deleta = GameObject.FindGameObjectWithTag("setOfTrees");
+        GameObject deleta = GameObject.FindGameObjectWithTag("setOfTrees");
         if(deleta)Destroy(deleta);
 
              Instantiate(Splash, transform.position, Quaternion.identity);
@@ -505,8 +501,7 @@ GameController.pIDTX = "0";
 GameController.multi = 0;
 		camDist.distance = 4; 
 	DestroyTouches();	
-        GameObject deleta2;
-        deleta2 = GameObject.FindGameObjectWithTag("setOfTrees");
+        GameObject deleta2 = GameObject.FindGameObjectWithTag("setOfTrees");
 
         if(deleta2)Destroy(deleta2);
 
@@ -526,8 +521,7 @@ GameController.multi = 0;
 		camDist.distance = 4;
 		DestroyTouches();
 		
-        GameObject deleta3;
-        deleta3 = GameObject.FindGameObjectWithTag("setOfTrees");
+        GameObject deleta3 = GameObject.FindGameObjectWithTag("setOfTrees");
 
         if(deleta3)Destroy(deleta3);
 
@@ -597,8 +591,7 @@ setHP1 = setHP1+(a*b);
      }
 
      IEnumerator finishedP(){
-      GameObject removeObject = null;
-      removeObject = GameObject.FindGameObjectWithTag("ScreenHUD");
+      GameObject removeObject = GameObject.FindGameObjectWithTag("ScreenHUD");
          yield return new WaitForSeconds(0.2f);
 
       Destroy(removeObject);		  
@@ -782,9 +775,7 @@ GUI.skin.button.active.background = null;
 	 void DestroyTouches(){
 		
 		if(moveTouchPad){
-				  GameObject removeObject = null;		
-		removeObject = GameObject.FindGameObjectWithTag("Joystick");		
-		Destroy(removeObject);
+		Destroy(GameObject.FindGameObjectWithTag("Joystick"));
 		}
 		 
 	 }
