@@ -403,28 +403,28 @@ public class CameraControl : MonoBehaviour {
 	/// </summary>
 	public void CalcValores(){
 		if(gameControl.theMap[GameControl.currentMap].JumpPoints[next].ringPaths.Length > 0){
-			var _total = gameControl.theMap[GameControl.currentMap].JumpPoints[next].ringPaths[PathSelected].totalRings;
-			var _cleared = gameControl.theMap[GameControl.currentMap].JumpPoints[next].ringPaths[PathSelected].ringCleared;
+			var total = gameControl.theMap[GameControl.currentMap].JumpPoints[next].ringPaths[PathSelected].totalRings;
+			var cleared = gameControl.theMap[GameControl.currentMap].JumpPoints[next].ringPaths[PathSelected].ringCleared;
 			
-			int _value;
-			int _Value1;
+			int lower;
+			int upper;
 			
 			IMGTrophy = 0;
-			_value = (int)(_total*0.65f);
-			_Value1 = (int)(_total*0.75f);
-			if(_cleared >= _value && _cleared < _Value1){
+			lower = (int)(total*0.65f);
+			upper = (int)(total*0.75f);
+			if(cleared >= lower && cleared < upper){
 				IMGTrophy = 1;
 			}
-			_value = (int)(_total*0.75f);
-			_Value1 = (int)(_total*0.9f);
-			if(_cleared >= _value && _cleared < _Value1){
+			lower = (int)(total*0.75f);
+			upper = (int)(total*0.9f);
+			if(cleared >= lower && cleared < upper){
 				IMGTrophy = 2;
 			}
-			_value = (int)(_total*0.9f);
-			if(_cleared >= _value && _cleared < _total){
+			lower = (int)(total*0.9f);
+			if(cleared >= lower && cleared < total){
 				IMGTrophy = 3;
 			}
-			if(_cleared == _total){
+			if(cleared == total){
 				IMGTrophy = 4;
 			}
 			
@@ -436,28 +436,28 @@ public class CameraControl : MonoBehaviour {
 	/// <summary>
 	/// The first point is always unlocked. Any other point needs each of the first three ring paths
 	/// of the previous point at or above 65% of its rings, truncated; with 20 rings that means 13
-	/// cleared on every path. A previous point with no ring paths leaves str at 0, so the point
+	/// cleared on every path. A previous point with no ring paths leaves pathsCleared at 0, so the point
 	/// stays locked, and one with ring paths must have at least three of them.
 	/// </summary>
 	public bool CalcValoresLast(){
 		var unlock = false;
-		int str = 0;
+		int pathsCleared = 0;
 		if(next == 0)
 			unlock = true;
 		else{
-			int _value;
+			int lower;
 			if(next-1>=0 && gameControl.theMap[GameControl.currentMap].JumpPoints[next-1].ringPaths.Length > 0){
 				for(var i=0;i<3;i++){
-					var _total = gameControl.theMap[GameControl.currentMap].JumpPoints[next-1].ringPaths[i].totalRings;
-					var _cleared = gameControl.theMap[GameControl.currentMap].JumpPoints[next-1].ringPaths[i].ringCleared;
-					_value = (int)(_total*0.65f);
-					if(_cleared >= _value){
-						str++;
+					var total = gameControl.theMap[GameControl.currentMap].JumpPoints[next-1].ringPaths[i].totalRings;
+					var cleared = gameControl.theMap[GameControl.currentMap].JumpPoints[next-1].ringPaths[i].ringCleared;
+					lower = (int)(total*0.65f);
+					if(cleared >= lower){
+						pathsCleared++;
 					}
 				}
 			}
 			
-			if(str != 3){
+			if(pathsCleared != 3){
 				unlock = false;
 			}else{
 				unlock = true;

@@ -13,7 +13,7 @@ public class GameController : MonoBehaviour
     public static int tricks;
     public Texture2D[] Textures;
     public GUISkin HUDSKin;
-    private float xx;
+    private float barFill;
     public int Num1;
     public Transform[] PrefTricks;
     public Rect rect1;
@@ -30,9 +30,9 @@ public class GameController : MonoBehaviour
     public virtual void OnGUI() {
         if (Time.timeScale != 1f)
             return;
-        this.xx = GameController.count / 5.6f;
+        this.barFill = GameController.count / 5.6f;
         GUI.DrawTexture(new Rect(Screen.width / 5.95f, 0.0f, Screen.width / 1.45f, Screen.height / 8.5f), this.Textures[0]);
-        GUI.BeginGroup(new Rect(Screen.width / 5.5f, -0.77f, this.xx * (Screen.width / 1.7f), Screen.height / 24f));
+        GUI.BeginGroup(new Rect(Screen.width / 5.5f, -0.77f, this.barFill * (Screen.width / 1.7f), Screen.height / 24f));
         GUI.DrawTexture(new Rect(0.0f, -0.77f, Screen.width / 1.7f, Screen.height / 24f), this.Textures[1]);
         GUI.EndGroup();
         string multiText = null;

@@ -5,7 +5,7 @@ using UnityEngine;
 public class NetPlay : MonoBehaviour
 {
 	private string ipServer;
-	private string playerName;
+	private string localServerIp;
 	private int port;
 	[NonSerialized]
 	public static int Player;
@@ -14,7 +14,7 @@ public class NetPlay : MonoBehaviour
 	public NetPlay()
 	{
 		ipServer = "203.0.113.10";
-		playerName = "192.168.1.100";
+		localServerIp = "192.168.1.100";
 		port = 23466;
 	}
 
@@ -50,10 +50,10 @@ public class NetPlay : MonoBehaviour
 			}
 			if (Local)
 			{
-				playerName = GUI.TextField(new Rect(360, 25, 150, 25), playerName, 20);
+				localServerIp = GUI.TextField(new Rect(360, 25, 150, 25), localServerIp, 20);
 				if (GUI.Button(new Rect(550, 10, 50, 50), "CONN"))
 				{
-					Network.Connect(playerName, 2300);
+					Network.Connect(localServerIp, 2300);
 				}
 				if (GUI.Button(new Rect(700, 10, 100, 50), "Local Server"))
 				{

@@ -13,8 +13,8 @@ public class PlaceThings : MonoBehaviour
             RaycastHit hitInfo = new RaycastHit();
             if (Physics.Raycast(ray, out hitInfo, 1000f) && hitInfo.transform.tag == "terrain") {
                 Transform tree = (Transform) UnityEngine.Object.Instantiate(this.arvores[this.arvore], hitInfo.point, Quaternion.identity);
-                float num = UnityEngine.Random.Range(-0.2f, 0.2f);
-                tree.transform.localScale = tree.transform.localScale + new Vector3(num, num, num);
+                float sizeChange = UnityEngine.Random.Range(-0.2f, 0.2f);
+                tree.transform.localScale = tree.transform.localScale + new Vector3(sizeChange, sizeChange, sizeChange);
             }
         }
         if (Input.GetMouseButtonDown(1)) {

@@ -224,19 +224,19 @@ if(!NewCharacter && wingsuitani["Pouso"].time > 1){
           }
 
 
-         float tmp1 = distances.magnitude/20;
+         float closeness = distances.magnitude/20;
 
-          float tmp2 = tmp1/2;
-          float tmp3 = Mathf.Abs(transform.forward.y *2);
+          float closenessPitch = closeness/2;
+          float divePitch = Mathf.Abs(transform.forward.y *2);
 
-          if(tmp1 > 6)tmp1 = 6;
+          if(closeness > 6)closeness = 6;
 
            if(!openingP){
 
-           audio.pitch = tmp2+1+tmp3;
+           audio.pitch = closenessPitch+1+divePitch;
            GameController.multi = mutiplier;
-           hsc = (int)(hsc+tmp1);
-           GameController.count = tmp1;
+           hsc = (int)(hsc+closeness);
+           GameController.count = closeness;
 
            if(bufferTrick < Time.time){
            if(mutiplier >= 1 && mutiplier < 40)hsc = hsc+ptsArray[mutiplier-1];
@@ -308,7 +308,7 @@ if(Input.GetAxis("Vertical") < -0.8f && Input.GetButton("Jump") || tricksNum == 
 			{
 		if(!manobra){
 	   PlayerAni("backC");
-	   StartCoroutine(AddPoints(500,(int)tmp1));	  
+	   StartCoroutine(AddPoints(500,(int)closeness));	  
 	   manobra = true;
 	   tricksNum = 0;
 			}
@@ -318,7 +318,7 @@ if(Input.GetAxis("Vertical") < -0.8f && Input.GetButton("Fire3") || tricksNum ==
 			{
 		if(!manobra){
 	   PlayerAni("BackFlipP");
-	   StartCoroutine(AddPoints(1000,(int)tmp1));
+	   StartCoroutine(AddPoints(1000,(int)closeness));
 	   manobra = true;
 	   tricksNum = 0;
 			}
@@ -328,7 +328,7 @@ if(Input.GetAxis("Vertical") > 0.8f && Input.GetButton("Fire3") || tricksNum == 
 			{
 		if(!manobra){
 	   PlayerAni("FrontFlip");
-	   StartCoroutine(AddPoints(1000,(int)tmp1));
+	   StartCoroutine(AddPoints(1000,(int)closeness));
 	   manobra = true;
 	   tricksNum = 0;
 			}
@@ -338,7 +338,7 @@ if(Input.GetAxis("Horizontal") < -0.8f && Input.GetButton("Fire3") || tricksNum 
 			{
 		if(!manobra){
 	   PlayerAni("RollLeft");
-	   StartCoroutine(AddPoints(500,(int)tmp1));
+	   StartCoroutine(AddPoints(500,(int)closeness));
 	   manobra = true;
 	   tricksNum = 0;
 			}
@@ -348,7 +348,7 @@ if(Input.GetAxis("Horizontal") > 0.8f && Input.GetButton("Fire3")|| tricksNum ==
 			{
 		if(!manobra){
 	   PlayerAni("RollRight");
-	   StartCoroutine(AddPoints(500,(int)tmp1));
+	   StartCoroutine(AddPoints(500,(int)closeness));
 	   manobra = true;
 	   tricksNum = 0;
 			 }
@@ -381,7 +381,7 @@ if(Input.GetAxis("Horizontal") > 0.8f && Input.GetButton("Fire3")|| tricksNum ==
 						}
 
         }else{
-audio.pitch =0.7f+tmp3;
+audio.pitch =0.7f+divePitch;
 if(!NewCharacter && wingsuitani["parachute"].time > 0.7f ){
 parachutePref.renderer.enabled = true;
 if(parachuteScale.transform.localScale.x < 1)
@@ -501,13 +501,13 @@ GameController.pIDTX = "0";
 GameController.multi = 0;
 		camDist.distance = 4; 
 	DestroyTouches();	
-        GameObject deleta2 = GameObject.FindGameObjectWithTag("setOfTrees");
+        GameObject deleta = GameObject.FindGameObjectWithTag("setOfTrees");
 
-        if(deleta2)Destroy(deleta2);
+        if(deleta)Destroy(deleta);
 
-     Transform obj2 = Instantiate(dead, transform.position, transform.rotation) as Transform;
-                obj2.rigidbody.velocity = obj2.transform.forward * 100;
-                obj2.tag = "Player";
+     Transform obj = Instantiate(dead, transform.position, transform.rotation) as Transform;
+                obj.rigidbody.velocity = obj.transform.forward * 100;
+                obj.tag = "Player";
 		Music.volume = 0.18f;
 
                 Destroy(gameObject);
@@ -521,13 +521,13 @@ GameController.multi = 0;
 		camDist.distance = 4;
 		DestroyTouches();
 		
-        GameObject deleta3 = GameObject.FindGameObjectWithTag("setOfTrees");
+        GameObject deleta = GameObject.FindGameObjectWithTag("setOfTrees");
 
-        if(deleta3)Destroy(deleta3);
+        if(deleta)Destroy(deleta);
 
-     Transform obj3 = Instantiate(dead, transform.position, transform.rotation) as Transform;
-       obj3.rigidbody.velocity = obj3.transform.forward * 30;
-       obj3.tag = "Player";
+     Transform obj = Instantiate(dead, transform.position, transform.rotation) as Transform;
+       obj.rigidbody.velocity = obj.transform.forward * 30;
+       obj.tag = "Player";
 		Music.volume = 0.18f;
 
          Destroy(gameObject);
@@ -544,9 +544,9 @@ GameController.multi = 0;
          if(b == 0)b =1;
 
          yield return new WaitForSeconds(1);
-         int setHP1 = int.Parse(MyGame.read(GameController.pIDTX));
-setHP1 = setHP1+(a*b); 		 
-	     GameController.pIDTX = MyGame.write(setHP1.ToString());		 
+         int points = int.Parse(MyGame.read(GameController.pIDTX));
+points = points+(a*b); 		 
+	     GameController.pIDTX = MyGame.write(points.ToString());		 
      }
 
      void ParaquedasJoint(){
@@ -597,15 +597,13 @@ setHP1 = setHP1+(a*b);
       Destroy(removeObject);		  
 
            if(pointsCount.GameType == 0){
-            int calcja1;
-            int verif1;
-              calcja1 = int.Parse(MyGame.read(GameController.pIDTX));
-              verif1 = int.Parse(MyGame.read(pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].idcode));
+              int score = int.Parse(MyGame.read(GameController.pIDTX));
+              int best = int.Parse(MyGame.read(pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].idcode));
 			  
 			  if(GameController.rings > pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].ringCleared)
 				pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].ringCleared = GameController.rings;
 
-              if(calcja1 > verif1){
+              if(score > best){
               pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].idcode = GameController.pIDTX;
               pointsCount.JPNames[CameraControl.next] = MyGame.write(GameControl.userName);
               }
@@ -620,12 +618,9 @@ setHP1 = setHP1+(a*b);
            }
            if(pointsCount.GameType == 1){     
 		   GameControl.finishedGame = true;
-           int calcja;
-           int verif;
-
-              verif = int.Parse(MyGame.read(pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].idcode));
-              calcja = int.Parse(MyGame.read(GameController.pIDTX));
-              if(calcja >= verif){
+              int best = int.Parse(MyGame.read(pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].idcode));
+              int score = int.Parse(MyGame.read(GameController.pIDTX));
+              if(score >= best){
 
               pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].idcode = GameController.pIDTX;
               pointsCount.JPNames[CameraControl.next] = MyGame.write(GameControl.userName);
@@ -730,36 +725,36 @@ GUI.skin.button.active.background = null;
 
 	 
 	 void CalcValores(){
-	 int fase1 =  pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].totalRings;
-	 int fase2 = GameController.rings;
-	 int bro1;
-	 int pra1;
+	 int total =  pointsCount.theMap[GameControl.currentMap].JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].totalRings;
+	 int cleared = GameController.rings;
+	 int lower;
+	 int upper;
 
-	 bro1 = (int)(fase1 * 0.65f);
+	 lower = (int)(total * 0.65f);
 
-	 if(fase2 < bro1)quantoFalta = bro1; 
+	 if(cleared < lower)quantoFalta = lower; 
 
-	 bro1 = (int)(fase1 * 0.65f);
-	 pra1 = (int)(fase1 * 0.75f);
-	if(fase2 >= bro1 && fase2 < pra1){
+	 lower = (int)(total * 0.65f);
+	 upper = (int)(total * 0.75f);
+	if(cleared >= lower && cleared < upper){
 	StartCoroutine(TrophyAppear(1));
 	GameControl.finishedTrothy = true;
 	}
 
-	 bro1 = (int)(fase1 * 0.75f);
-	 pra1 = (int)(fase1 * 0.9f);
-	if(fase2 >= bro1 && fase2 < pra1){
+	 lower = (int)(total * 0.75f);
+	 upper = (int)(total * 0.9f);
+	if(cleared >= lower && cleared < upper){
 	StartCoroutine(TrophyAppear(2));
 	GameControl.finishedTrothy = true;
 	}
 
-	 bro1 = (int)(fase1 * 0.9f);
-	if(fase2 >= bro1 && fase2 < fase1){
+	 lower = (int)(total * 0.9f);
+	if(cleared >= lower && cleared < total){
 	StartCoroutine(TrophyAppear(3));
 	GameControl.finishedTrothy = true;
 	}
 
-	if(fase2 == fase1){
+	if(cleared == total){
 	StartCoroutine(TrophyAppear(4));
 	GameControl.finishedTrothy = true;
 	}
