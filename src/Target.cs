@@ -14,10 +14,6 @@ public class Target : MonoBehaviour
     /// </summary>
     public Transform target;
 
-    public Target()
-    {
-    }
-
     public virtual void Update()
     {
         this.transform.LookAt(this.target);
