@@ -288,8 +288,7 @@ public class Selections : MonoBehaviour
 	}
     public virtual void ChangeRender(int e)
     {
-        GameObject playTemp = GameObject.FindGameObjectWithTag("Player");
-        Destroy(playTemp);
+        Destroy(GameObject.FindGameObjectWithTag("Player"));
         GameObject temp = Instantiate(Resources.Load("SelectionModels/Model" + (e + 1).ToString())) as GameObject;
         temp.transform.parent = transform.parent;
     }

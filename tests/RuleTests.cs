@@ -1,10 +1,8 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class RuleTests
 {
-
     [Fact]
     public void ScoresAndNamesAreStoredEncodedAndReadBackUnchanged()
     {
